@@ -58,12 +58,14 @@ public class AdManager : MonoBehaviour
 	void OnEnable ()
 	{
 		AdMobAndroidManager.interstitialDismissingScreenEvent += interstitialDismissingScreenEvent;
+		Advertisement.mActionShowInterAd += ShowInterstitialAd;
 	}
 
 
 	void OnDisable ()
 	{
 		AdMobAndroidManager.interstitialDismissingScreenEvent -= interstitialDismissingScreenEvent;
+		Advertisement.mActionShowInterAd -= ShowInterstitialAd;
 	}
 
 

@@ -20,6 +20,18 @@ public class Analytics_ToUse : MonoBehaviour {
         MiscellaneousInfo();
 	}
 
+    void OnEnable() {
+        LogDelegates.mdelLevelCompletedLog += LevelCompleted;
+        LogDelegates.mdelLevelFailedLog += LevelFailed;
+        LogDelegates.mdelLevelLeftLog += LevelLeft;
+    }
+
+    void OnDisable() {
+        LogDelegates.mdelLevelCompletedLog -= LevelCompleted;
+        LogDelegates.mdelLevelFailedLog -= LevelFailed;
+        LogDelegates.mdelLevelLeftLog -= LevelLeft;
+    }
+
     void SystemInformation() {
         string hit = "05_Rtn_" + userID;
         // Runs before the first-run check so installDate is stored before the "Install Date" hit

@@ -400,7 +400,7 @@ public class GUIListener : MonoBehaviour
 
     /// <summary>
     /// Scans every character of the unlock string. The last '1' found wins, so the highest unlocked
-    /// index is returned. Character i maps to the tagged car at i - 1. Returns empty if nothing is
+    /// index is returned. Character i maps to the tagged car at i. Returns empty if nothing is
     /// marked '1'.
     /// </summary>
     string GetLatestunklockedCarName()
@@ -412,7 +412,7 @@ public class GUIListener : MonoBehaviour
         {
             if (DelegateContainer.getCarUnlockStatus()[_iCount] == '1')
             {
-                _strUnlockedCarName = _objCars[_iCount - 1].name;
+                _strUnlockedCarName = _objCars[_iCount].name;
             }
         }
         return _strUnlockedCarName;

@@ -16,6 +16,7 @@ public class GameServices : MonoBehaviour
 		GPGManager.authenticationFailedEvent += authenticationFailedEvent;
 		GPGManager.unlockAchievementFailedEvent += unlockAchievementFailedEvent;
 		GPGManager.unlockAchievementSucceededEvent += unlockAchievementSucceededEvent;
+		Achievements.ShowAchievements += ShowAchievement;
 	}
 
 
@@ -25,6 +26,7 @@ public class GameServices : MonoBehaviour
 		GPGManager.authenticationFailedEvent -= authenticationFailedEvent;
 		GPGManager.unlockAchievementFailedEvent -= unlockAchievementFailedEvent;
 		GPGManager.unlockAchievementSucceededEvent -= unlockAchievementSucceededEvent;
+		Achievements.ShowAchievements -= ShowAchievement;
 	}
 
 
