@@ -21,8 +21,8 @@ static class Program
             string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length < 2)
                 continue;
-            if (words[0] == "wait")
-                Scene.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+            if (words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+                Scene.Wait(seconds);
             else if (words[0] == "key" && Enum.TryParse(words[1], true, out KeyCode key))
                 Engine.Frame(Scene.FrameLength, key);
             else

@@ -81,7 +81,7 @@ public static class Scene
 
         GameObject bus = new GameObject("Bus");
         bus.AddComponent<RCCCarControllerV2>();
-        bus.AddComponent<BoxCollider>().size = new Vector3(2.5f, 3f, 10f);
+        Child("Body", bus).AddComponent<BoxCollider>().size = new Vector3(2.5f, 3f, 10f);
         GameObject wheel = Child("Wheel", bus);
         wheel.transform.position = new Vector3(1f, -1f, 3f);
         wheel.AddComponent<WheelCollider>().wheelDampingRate = 0.25f;

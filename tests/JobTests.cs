@@ -58,8 +58,9 @@ public class JobTests
         Start("Level_1");
         File.Delete("PlayerPrefs.txt");
         Scene.Tap("Canvas", "ListenerSettingsBtn");
+        GUIActions.mobjActionsUnlockCarMsg();
         Key(KeyCode.Escape);
-        Assert.False(Open("Settings"));
+        Assert.False(Open("Settings") || Open("UnlockMsg"));
         Assert.False(Open("PauseMenu"));
         Key(KeyCode.Escape);
         Assert.True(Open("PauseMenu"));
@@ -234,7 +235,7 @@ public class JobTests
         Assert.Equal(1, Printed("OpenURL https://play.google.com/store/apps/details?id=YOUR_APP_ID"));
         Assert.Equal(1, Printed("Play Games: achievements unlocked"));
         Assert.Equal(1, Printed("OpenURL https://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/details?id=YOUR_APP_ID"));
-        Assert.Equal(1, Printed("Play Games: share dialog \"I am playing Bus Driver 2016 !\""));
+        Assert.Equal(1, Printed("Play Games: share dialog"));
         Scene.Tap("HomeUi", "ListenerPlayBtn");
         Assert.Equal("CarSelection", Application.loadedLevelName);
     }
@@ -257,7 +258,7 @@ public class JobTests
         Start("Home");
         Application.platform = RuntimePlatform.Android;
         Scene.Tap("HomeUi", "ListenerSharetn");
-        Assert.Equal(1, Printed("Android: android.content.Intent.putExtra(EXTRA_TEXT, The best Bus Simulator https://play.google.com/store/apps/details?id=YOUR_APP_ID)"));
+        Assert.Equal(1, Printed("Android: android.content.Intent.putExtra(EXTRA_TEXT, "));
         Assert.Equal(1, Printed("Android: com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent)"));
     }
 

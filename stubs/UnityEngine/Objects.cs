@@ -157,8 +157,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Calls the method by name, the overload with an argument when one is given; an exception is
-        /// printed, as the engine's console shows it, and the frame goes on.
+        /// Calls the method by name, the overload with an argument when one is given; an exception,
+        /// the argument's or the method's, is printed, as the engine's console shows it, and the
+        /// frame goes on.
         /// </summary>
         internal bool Message(string method, object arg = null)
         {
@@ -172,9 +173,9 @@ namespace UnityEngine
             {
                 target.Invoke(this, parameters.Length == 0 ? null : new[] { parameters[0].ParameterType.IsInstanceOfType(arg) ? arg : Convert.ChangeType(arg, parameters[0].ParameterType) });
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Console.WriteLine(e.InnerException);
+                Console.WriteLine((e as TargetInvocationException)?.InnerException ?? e);
             }
             return true;
         }
