@@ -34,7 +34,7 @@ namespace UnityEngine
         {
             internal MonoBehaviour owner;
             internal IEnumerator body;
-            internal Func<bool> ready;
+            internal float until;
             internal int frame;
         }
 
@@ -62,7 +62,7 @@ namespace UnityEngine
             foreach (Routine routine in routines.ToArray())
                 if (routine.owner.destroyed)
                     routines.Remove(routine);
-                else if (frame > routine.frame && routine.ready())
+                else if (frame > routine.frame && time >= routine.until)
                     Resume(routine);
             Send("OnGUI");
             GUI.EndFrame();
@@ -87,13 +87,7 @@ namespace UnityEngine
             if (!routine.body.MoveNext())
                 return;
             routine.frame = frame;
-            if (routine.body.Current is WaitForSeconds wait)
-            {
-                float until = time + wait.seconds;
-                routine.ready = () => time >= until;
-            }
-            else
-                routine.ready = () => true;
+            routine.until = routine.body.Current is WaitForSeconds wait ? time + wait.seconds : time;
             routines.Add(routine);
         }
 
