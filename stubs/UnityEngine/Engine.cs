@@ -71,7 +71,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Live()
         {
-            return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.isLive).ToList();
+            return AllComponents().OfType<MonoBehaviour>().Where(b => b.isLive).ToList();
         }
 
         static void Send(string message)
