@@ -6,7 +6,7 @@ public class GUIActions : MonoBehaviour
     /// Static delegates throw NullReferenceException when invoked with no subscriber, so each gets
     /// an empty handler. Callers can then fire any action before a listener has subscribed.
     /// </summary>
-    void Awake()
+    void OnEnable()
     {
         mobjActionPauseShow += DummyMethod;
         mobjActionAllHide += DummyMethod;
@@ -35,7 +35,7 @@ public class GUIActions : MonoBehaviour
         mobjActionSteerSideChanged += DummyMethod;
     }
 
-    void OnEnable()
+    void Awake()
     {
 
     }

@@ -70,6 +70,7 @@ public class GUIListener : MonoBehaviour
         GUIActions.mobjActionPrivcyPolicyShow -= OnPrivacyPolicy;
         GUIActions.mobjMsgBoxHide -= HideMsgBox;
         GUIActions.mMsgShow -= ShowMsgBox;
+        GUIActions.mobjActionDownloadGame -= OnDownloadGame;
     }
 
     void InitializeVar()
@@ -93,7 +94,7 @@ public class GUIListener : MonoBehaviour
 
     /// <summary>
     /// Runs after the pause panel has been toggled, so it reads the new state. Paused means time
-    /// and sound at zero. Resumed restores sound only if the player has it enabled.
+    /// and sound at zero. Resumed sets sound to the player's preference.
     /// </summary>
     internal void PauseOrResumeGame()
     {
@@ -109,6 +110,10 @@ public class GUIListener : MonoBehaviour
             if (DelegateContainer.getSoundStatus())
             {
                 AudioListener.volume = 1;
+            }
+            else
+            {
+                AudioListener.volume = 0;
             }
         }
     }
@@ -375,7 +380,7 @@ public class GUIListener : MonoBehaviour
         }
         if (mobjConfirmBox.activeInHierarchy)
         {
-            HideControlBox();
+            HideConfirmBox();
         }
     }
 
@@ -609,11 +614,11 @@ public class GUIListener : MonoBehaviour
     }
 
     /// <summary>
-    /// Also a toggle, not a plain hide. It forces volume to 1 whatever the sound preference.
+    /// Also a toggle, not a plain hide. It sets volume to the sound preference.
     /// </summary>
     void LoadingHide()
     {
-        AudioListener.volume = 1;
+        AudioListener.volume = DelegateContainer.getSoundStatus() ? 1 : 0;
         mobjLoading.SetActive(mobjLoading.activeInHierarchy ? false : true);
         ShowInterstatialAdvertisment();
     }
@@ -685,7 +690,7 @@ public class GUIListener : MonoBehaviour
         {
             _bIsUiActive = true;
         }
-        if (mobjPauseMenu.activeInHierarchy)
+        if (mobjDiedMenu.activeInHierarchy)
         {
             _bIsUiActive = true;
         }

@@ -32,5 +32,6 @@ public class WWWTextureLoader : MonoBehaviour {
 		} else {
 			OnLoad(null);
 		}
+		www.Dispose();
 	}
 }

@@ -210,6 +210,11 @@ public class JobTests
         Assert.True(Open("UnlockMsg"));
         Scene.Tap("Canvas", "ListenerMsgOkBtn");
         Assert.False(Open("MsgBox") || Open("UnlockMsg"));
+        DelegateContainer.setSoundStatus(false);
+        GUIActions.mobjActionLoadingShow();
+        GUIActions.mobjActionLoadingHide();
+        Assert.False(Open("Loading"));
+        Assert.Equal(0f, AudioListener.volume);
     }
 
     [Theory]
@@ -337,6 +342,9 @@ public class JobTests
         Start("Home");
         UnityEngine.Object.Destroy(GameObject.Find("Canvas"));
         UnityEngine.Object.Destroy(GameObject.Find("HomeUi"));
+        GameObject actions = GameObject.Find("GUIActions");
+        actions.SetActive(false);
+        actions.SetActive(true);
         foreach (var field in typeof(GUIActions).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
             ((Delegate)field.GetValue(null)).DynamicInvoke(field.FieldType == typeof(GUIActions.mDelMsg) ? new object[] { "text" } : null);
     }

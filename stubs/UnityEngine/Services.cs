@@ -85,10 +85,10 @@ namespace UnityEngine
     /// Fetches for real, http with HttpClient and file: from disk, before the next frame: frames here
     /// are simulated time, so the download takes none of it.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient http = new HttpClient();
-        readonly byte[] data;
+        byte[] data;
 
         public WWW(string url)
         {
@@ -104,6 +104,11 @@ namespace UnityEngine
 
         public string error { get; }
         public Texture2D texture => new Texture2D(data);
+
+        /// <summary>
+        /// Lets go of the downloaded bytes.
+        /// </summary>
+        public void Dispose() => data = null;
     }
 
     /// <summary>
