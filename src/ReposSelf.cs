@@ -8,8 +8,8 @@ public class ReposSelf : MonoBehaviour
 {
     Vector3 mobjStartPos;
     Quaternion mobjStartRotation;
-    float mfStartToruge;
-    float mfDamplage;
+    float mfStartTorque;
+    float mfStartDampingRate;
 
     void Awake()
     {
@@ -34,8 +34,8 @@ public class ReposSelf : MonoBehaviour
         mobjStartRotation = transform.rotation;
         if (IsWheel())
         {
-            mfStartToruge = GetComponent<WheelCollider>().motorTorque;
-            mfDamplage = GetComponent<WheelCollider>().wheelDampingRate;
+            mfStartTorque = GetComponent<WheelCollider>().motorTorque;
+            mfStartDampingRate = GetComponent<WheelCollider>().wheelDampingRate;
         }
     }
 
@@ -61,8 +61,8 @@ public class ReposSelf : MonoBehaviour
     {
         if (GetComponent<WheelCollider>() != null)
         {
-            GetComponent<WheelCollider>().motorTorque = mfStartToruge;
-            GetComponent<WheelCollider>().wheelDampingRate = mfDamplage;
+            GetComponent<WheelCollider>().motorTorque = mfStartTorque;
+            GetComponent<WheelCollider>().wheelDampingRate = mfStartDampingRate;
         }
     }
 }
