@@ -400,7 +400,7 @@ public class GUIListener : MonoBehaviour
 
     public void ListenerUnlockSelectCarBtn()
     {
-        GameValues.mstrCarSelected = GetLatestunklockedCarName();
+        GameValues.mstrCarSelected = GetLatestUnlockedCarName();
     }
 
     /// <summary>
@@ -408,7 +408,7 @@ public class GUIListener : MonoBehaviour
     /// index is returned. Character i maps to the tagged car at i. Returns empty if nothing is
     /// marked '1'.
     /// </summary>
-    string GetLatestunklockedCarName()
+    string GetLatestUnlockedCarName()
     {
         string _strUnlockedCarName = string.Empty;
         GameObject[] _objCars = GameObject.FindGameObjectsWithTag("Cars");
@@ -582,7 +582,7 @@ public class GUIListener : MonoBehaviour
     {
         mobjDiedMenu.SetActive(true);
         GUIActions.mobjSteeringToggleOff();
-        ShowInterstatialAdvertisment();
+        ShowInterstitialAdvertisement();
     }
 
     void OnMissionDone()
@@ -590,13 +590,13 @@ public class GUIListener : MonoBehaviour
         mobjLevelDone.SetActive(true);
         GUIActions.mobjActionsHideMobileIp();
         GUIActions.mobjSteeringToggleOff();
-        ShowInterstatialAdvertisment();
+        ShowInterstitialAdvertisement();
     }
 
     void OnPauseShow()
     {
         GUIActions.mobjActionsHideMobileIp();
-        ShowInterstatialAdvertisment();
+        ShowInterstitialAdvertisement();
         // Toggles the pause menu, but never opens it over the level-done or died screens.
         mobjPauseMenu.SetActive(mobjPauseMenu.activeInHierarchy || mobjLevelDone.activeInHierarchy || mobjDiedMenu.activeInHierarchy ? false : true);
         PauseOrResumeGame();
@@ -620,7 +620,7 @@ public class GUIListener : MonoBehaviour
     {
         AudioListener.volume = DelegateContainer.getSoundStatus() ? 1 : 0;
         mobjLoading.SetActive(mobjLoading.activeInHierarchy ? false : true);
-        ShowInterstatialAdvertisment();
+        ShowInterstitialAdvertisement();
     }
 
     void OnConfirmShow()
@@ -725,7 +725,7 @@ public class GUIListener : MonoBehaviour
         return _bIsUiActive;
     }
 
-    void ShowInterstatialAdvertisment()
+    void ShowInterstitialAdvertisement()
     {
     }
 

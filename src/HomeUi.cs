@@ -26,7 +26,7 @@ public class HomeUi : MonoBehaviour
         GUIActions.mobjActionSettingHide -= ShowUI;
     }
 
-    void ShowDowloadGame()
+    void ShowDownloadGame()
     {
         if (mbIsFirstTime)
         {
