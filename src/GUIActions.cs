@@ -14,7 +14,7 @@ public class GUIActions : MonoBehaviour
         mobjActionLoadingShow += DummyMethod;
         mobjActionLoadingHide += DummyMethod;
         mobjMsgBoxHide += DummyMethod;
-        mobjActionsContolShow += DummyMethod;
+        mobjActionsControlShow += DummyMethod;
         mobjActionSettingShow += DummyMethod;
         mobjActionsHideMobileIp += DummyMethod;
         mobjActionsShowMobileIp += DummyMethod;
@@ -28,7 +28,7 @@ public class GUIActions : MonoBehaviour
         mMsgShow += DummyMethod;
         mobjActionDownloadGame += DummyMethod;
         mobjActionShowDownloadGame += DummyMethod;
-        mobjActionPrivcyPolicyShow += DummyMethod;
+        mobjActionPrivacyPolicyShow += DummyMethod;
         mobjPauseShow += DummyMethod;
         mobjPlayMenuAudio += DummyMethod;
         mobjStopMenuAudio += DummyMethod;
@@ -50,7 +50,7 @@ public class GUIActions : MonoBehaviour
         mobjActionLoadingShow -= DummyMethod;
         mobjActionLoadingHide -= DummyMethod;
         mobjActionSettingShow -= DummyMethod;
-        mobjActionsContolShow -= DummyMethod;
+        mobjActionsControlShow -= DummyMethod;
         mobjActionsSoundBtn -= DummyMethod;
         mobjMsgBoxHide -= DummyMethod;
         mobjActionsHideMobileIp -= DummyMethod;
@@ -64,7 +64,7 @@ public class GUIActions : MonoBehaviour
         mobjActionShowDownloadGame -= DummyMethod;
         mobjPauseShow -= DummyMethod;
         mobjActionsHideCarSelectionUI -= DummyMethod;
-        mobjActionPrivcyPolicyShow -= DummyMethod;
+        mobjActionPrivacyPolicyShow -= DummyMethod;
         mMsgShow -= DummyMethod;
         mobjPlayMenuAudio -= DummyMethod;
         mobjStopMenuAudio -= DummyMethod;
@@ -98,7 +98,7 @@ public class GUIActions : MonoBehaviour
     internal static System.Action mobjActionLoadingShow;
     internal static System.Action mobjActionLoadingHide;
     internal static System.Action mobjActionSettingShow;
-    internal static System.Action mobjActionsContolShow;
+    internal static System.Action mobjActionsControlShow;
     internal static System.Action mobjActionsHideMobileIp;
     internal static System.Action mobjActionsShowMobileIp;
     internal static System.Action mobjActionsHideCarSelectionUI;
@@ -110,7 +110,7 @@ public class GUIActions : MonoBehaviour
     internal static System.Action mobjSteeringToggleOn;
     internal static System.Action mobjMsgBoxHide;
     internal static System.Action mobjActionDownloadGame;
-    internal static System.Action mobjActionPrivcyPolicyShow;
+    internal static System.Action mobjActionPrivacyPolicyShow;
     internal static System.Action mobjActionSteerSideChanged;
     internal static mDelMsg mMsgShow;
     internal static System.Action mobjPauseShow;

@@ -15,7 +15,7 @@ public class GUIListener : MonoBehaviour
     GameObject mobjLoading;
     GameObject mobjMsgBox;
     GameObject mobjSettingsBox;
-    GameObject mobjContolSettings;
+    GameObject mobjControlSettings;
     GameObject mobjUnlockCar;
     internal static GameObject GUIinstance;
 
@@ -45,10 +45,10 @@ public class GUIListener : MonoBehaviour
         GUIActions.mobjActionLoadingShow += LoadingShow;
         GUIActions.mobjActionLoadingHide += LoadingHide;
         GUIActions.mobjMsgBoxHide += HideMsgBox;
-        GUIActions.mobjActionsContolShow += ShowContolBox;
+        GUIActions.mobjActionsControlShow += ShowControlBox;
         GUIActions.mobjActionsUnlockCarMsg += ShowUnlockCarMsg;
         GUIActions.mobjActionDownloadGame += OnDownloadGame;
-        GUIActions.mobjActionPrivcyPolicyShow += OnPrivacyPolicy;
+        GUIActions.mobjActionPrivacyPolicyShow += OnPrivacyPolicy;
         GUIActions.mobjActionSettingShow += ShowSettingBox;
         GUIActions.mMsgShow += ShowMsgBox;
         ActionContainer.mobjActionObstacleHit += OnDied;
@@ -65,9 +65,9 @@ public class GUIListener : MonoBehaviour
         ActionContainer.mobjActionObstacleHit -= OnDied;
         ActionContainer.mobjMissionDone -= OnMissionDone;
         GUIActions.mobjActionSettingShow -= ShowSettingBox;
-        GUIActions.mobjActionsContolShow -= ShowContolBox;
+        GUIActions.mobjActionsControlShow -= ShowControlBox;
         GUIActions.mobjActionsUnlockCarMsg -= ShowUnlockCarMsg;
-        GUIActions.mobjActionPrivcyPolicyShow -= OnPrivacyPolicy;
+        GUIActions.mobjActionPrivacyPolicyShow -= OnPrivacyPolicy;
         GUIActions.mobjMsgBoxHide -= HideMsgBox;
         GUIActions.mMsgShow -= ShowMsgBox;
         GUIActions.mobjActionDownloadGame -= OnDownloadGame;
@@ -82,7 +82,7 @@ public class GUIListener : MonoBehaviour
         mobjLoading = GameObject.FindGameObjectWithTag("Loading");
         mobjMsgBox = GameObject.FindGameObjectWithTag("MsgBox");
         mobjSettingsBox = GameObject.FindGameObjectWithTag("Settings");
-        mobjContolSettings = GameObject.FindGameObjectWithTag("ControlSettings");
+        mobjControlSettings = GameObject.FindGameObjectWithTag("ControlSettings");
         mobjUnlockCar = GameObject.FindGameObjectWithTag("UnlockMsg");
         // Only the first GUIListener to wake is recorded. Later instances leave the static
         // reference unchanged.
@@ -125,7 +125,7 @@ public class GUIListener : MonoBehaviour
 
     public void ListenerPrivacyPolicy()
     {
-        GUIActions.mobjActionPrivcyPolicyShow();
+        GUIActions.mobjActionPrivacyPolicyShow();
     }
 
     /// <summary>
@@ -148,7 +148,7 @@ public class GUIListener : MonoBehaviour
             {
                 HideMsgBox();
             }
-            if (mobjContolSettings.activeInHierarchy)
+            if (mobjControlSettings.activeInHierarchy)
             {
                 HideControlBox();
             }
@@ -276,9 +276,9 @@ public class GUIListener : MonoBehaviour
         HidePause();
     }
 
-    public void ListenerPrivacyPolicy(string _strPrivatyPolicyLink)
+    public void ListenerPrivacyPolicy(string _strPrivacyPolicyLink)
     {
-        Application.OpenURL(_strPrivatyPolicyLink);
+        Application.OpenURL(_strPrivacyPolicyLink);
     }
 
     public void ListenerSoundBtn()
@@ -460,7 +460,7 @@ public class GUIListener : MonoBehaviour
         mobjLoading.SetActive(false);
         mobjMsgBox.SetActive(false);
         mobjSettingsBox.SetActive(false);
-        mobjContolSettings.SetActive(false);
+        mobjControlSettings.SetActive(false);
         mobjUnlockCar.SetActive(false);
     }
 
@@ -494,7 +494,7 @@ public class GUIListener : MonoBehaviour
 
     void HideControlBox()
     {
-        mobjContolSettings.SetActive(false);
+        mobjControlSettings.SetActive(false);
         GUIActions.mobjActionsShowMobileIp();
         GUIActions.mobjSteeringToggleOn();
     }
@@ -546,9 +546,9 @@ public class GUIListener : MonoBehaviour
         AudioListener.volume = 0;
     }
 
-    void ShowContolBox()
+    void ShowControlBox()
     {
-        mobjContolSettings.SetActive(true);
+        mobjControlSettings.SetActive(true);
         GUIActions.mobjActionsHideMobileIp();
         GUIActions.mobjSteeringToggleOff();
         PauseGame();
@@ -645,7 +645,7 @@ public class GUIListener : MonoBehaviour
                 {
                     HideSettingsBox();
                 }
-                if (mobjContolSettings.activeInHierarchy)
+                if (mobjControlSettings.activeInHierarchy)
                 {
                     HideControlBox();
                 }
@@ -710,7 +710,7 @@ public class GUIListener : MonoBehaviour
         {
             _bIsUiActive = true;
         }
-        if (mobjContolSettings.activeInHierarchy)
+        if (mobjControlSettings.activeInHierarchy)
         {
             _bIsUiActive = true;
         }

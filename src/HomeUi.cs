@@ -14,14 +14,14 @@ public class HomeUi : MonoBehaviour
 
     void OnEnable()
     {
-        GUIActions.mobjActionsContolShow += HideUI;
+        GUIActions.mobjActionsControlShow += HideUI;
         GUIActions.mobjActionSettingShow += HideUI;
         GUIActions.mobjActionSettingHide += ShowUI;
     }
 
     void OnDisable()
     {
-        GUIActions.mobjActionsContolShow -= HideUI;
+        GUIActions.mobjActionsControlShow -= HideUI;
         GUIActions.mobjActionSettingShow -= HideUI;
         GUIActions.mobjActionSettingHide -= ShowUI;
     }

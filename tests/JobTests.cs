@@ -181,7 +181,7 @@ public class JobTests
         Start("Level_1");
         Scene.Tap("Canvas", "ListenerPauseBtn");
         Scene.Tap("Canvas", "ListenerSettingsBtn");
-        GUIActions.mobjActionsContolShow();
+        GUIActions.mobjActionsControlShow();
         Scene.Tap("Canvas", "ListenerControlChange", code);
         RCCCarControllerV2 car = GameObject.Find("Bus").GetComponent<RCCCarControllerV2>();
         Assert.Equal((accelerometer, steeringWheel), (car.useAccelerometerForSteer, car.steeringWheelControl));
@@ -201,7 +201,7 @@ public class JobTests
         Scene.Tap("Canvas", "ListenerSettingsBtn");
         Assert.True(Open("Settings"));
         Assert.Equal(0f, AudioListener.volume);
-        GUIActions.mobjActionsContolShow();
+        GUIActions.mobjActionsControlShow();
         Assert.True(Open("ControlSettings"));
         Assert.Equal(0f, Time.timeScale);
         GUIActions.mMsgShow("Car unlocked");
