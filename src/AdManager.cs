@@ -8,7 +8,7 @@ using Prime31;
 /// </summary>
 public class AdManager : MonoBehaviour
 {
-	internal const string onLounchTag = "onLaunch";
+	internal const string onLaunchTag = "onLaunch";
 	internal const string onPlayTag = "onPlay";
 	internal const string onPauseTag = "onPause";
 	internal const string onExitTag = "onExit";
@@ -48,7 +48,7 @@ public class AdManager : MonoBehaviour
 	{
 		Chartboost.cacheMoreApps (onFallBackTag);
 
-		ShowStartInterstitial (onLounchTag);
+		ShowStartInterstitial (onLaunchTag);
 
 
 		AdMob.requestInterstital ("YOUR_ADMOB_INTERSTITIAL_UNIT_ID", "YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
