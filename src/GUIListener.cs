@@ -675,7 +675,7 @@ public class GUIListener : MonoBehaviour
     void ShowExit()
     {
         this.OnConfirmShow();
-        Advertisement.mActionShowInterAd("onExit");
+        Advertisement.mActionShowInterAd(AdManager.onExitTag);
     }
 
     /// <summary>
